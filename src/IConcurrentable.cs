@@ -1,0 +1,7 @@
+using System;
+
+namespace IXRARIO.Platform.Collections {
+    public interface IConcurrentable {
+        TResult InvokeFunction<TResult>(Func<TResult> function);
+    }
+}
