@@ -14,7 +14,6 @@ namespace IXRARIO.Platform.Collections {
         /// </summary>
         private TValue GetValue(TKey key, out bool result) {
             TValue value;
-            value = default(TValue);
             result = range_.TryGetValue(key, out value);
             return value;
         }
